@@ -1,0 +1,28 @@
+using UnityEngine;
+using System;
+
+
+public static class SystemTime {
+
+	static double _timeAtLaunch = time;
+
+	public static double time {
+		get {
+			long ticks = DateTime.Now.Ticks;
+			// Ticks count 100 ns units, so 10,000,000 ticks make 1.0 second.
+			double tSec = ticks * 0.0000001d;
+			return tSec;
+			}
+		}
+
+	/// <summary>
+	/// Gets the real-world time in seconds since the game was launched
+	/// </summary>
+
+	public static double timeSinceLaunch {
+		get {
+			return (time-_timeAtLaunch);
+			}	
+		}
+	
+	}
