@@ -6,6 +6,10 @@ public static class SystemTime {
 
 	static double _timeAtLaunch = time;
 
+	// Sets _timeAtLaunch before any member runs, not after the getter has read time.
+	static SystemTime() {
+		}
+
 	public static double time {
 		get {
 			long ticks = DateTime.Now.Ticks;
