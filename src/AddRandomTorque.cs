@@ -8,7 +8,7 @@ public class AddRandomTorque : MonoBehaviour {
 	void Start () {
 	
 		// Each axis gets its own torque in [-speed, speed], applied once in local space.
-		rigidbody.AddRelativeTorque(new Vector3(Random.Range(-1f*speed, 1f*speed), Random.Range(-1f*speed, 1f*speed), Random.Range(-1f*speed, 1f*speed)));
+		rigidbody.AddRelativeTorque(new Vector3(Random.Range(-speed, speed), Random.Range(-speed, speed), Random.Range(-speed, speed)));
 	
 		}
 	
