@@ -66,19 +66,15 @@ public class AnalogKeyboard : MonoBehaviour {
 		// direction.
 		dir *= 0.9f;					// Decay!
 		
-		Vector3 d = dir;
-		
 		foreach (KeyValuePair<KeyCode, Vector2> entry in keys) {
 			// GetKeyDown is true only on the press frame, so holding a key adds nothing more.
 			// Several presses in one frame sum, so the length can exceed 1.
 			if(Input.GetKeyDown(entry.Key)) {
-				d.x += entry.Value.x;
+				dir.x += entry.Value.x;
 				// The map's y feeds world z, keeping the direction on the ground plane.
-				d.z += entry.Value.y;
+				dir.z += entry.Value.y;
 				}
 			}
-		
-		dir = d;
 		
 		}
 	
