@@ -31,8 +31,8 @@ public class TongueController : MonoBehaviour
 	
 	void SetNode()
 	{
-		lastNode = spline.SplineNodes[0].gameObject.transform;
-		node = spline.SplineNodes[1].gameObject.transform;
+		lastNode = spline.SplineNodes[0].transform;
+		node = spline.SplineNodes[1].transform;
 		start = true;
 	}
 	
@@ -42,7 +42,7 @@ public class TongueController : MonoBehaviour
 		SplineNode lastSplineNode = lastNode.GetComponent<SplineNode>();
 		node = spline.AddSplineNode(lastSplineNode).transform;
 		// Placed just below the last node rather than exactly on it.
-		node.transform.position = lastNode.position - new Vector3(0f, 0.001f, 0f);
+		node.position = lastNode.position - new Vector3(0f, 0.001f, 0f);
 		node.parent = transform;
 		segIndex++;
 		node.name = "tongueSeg" + segIndex;
