@@ -32,7 +32,7 @@ public class ZoomOut : MonoBehaviour
 	{
 		targetFOV = origFOV;
 		// Tweens from the current FOV, which Start has just set to startFOV.
-		iTween.ValueTo(gameObject, iTween.Hash("delay", delay, "from", transform.GetComponent<Camera>().fieldOfView, "to", targetFOV, "easetype", iTween.EaseType.easeInOutCubic, "onupdate", "FOVUpdate", "time", time));
+		iTween.ValueTo(gameObject, iTween.Hash("delay", delay, "from", camera.fieldOfView, "to", targetFOV, "easetype", iTween.EaseType.easeInOutCubic, "onupdate", "FOVUpdate", "time", time));
 	}
 	
 	void FOVUpdate(float input)
