@@ -14,8 +14,7 @@ public static class SystemTime {
 		get {
 			long ticks = DateTime.Now.Ticks;
 			// Ticks count 100 ns units, so 10,000,000 ticks make 1.0 second.
-			double tSec = ticks * 0.0000001d;
-			return tSec;
+			return ticks * 0.0000001d;
 			}
 		}
 
