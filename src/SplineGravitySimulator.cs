@@ -12,7 +12,7 @@ public class SplineGravitySimulator : MonoBehaviour {
         rigidbody.useGravity = false; // disable Unity's gravity simulation
     }
 
-    void FixedUpdate() { // FixedUpated for physics calculations
+    void FixedUpdate() { // FixedUpdate for physics calculations
         if (rigidbody == null || spline == null) return; // if no rigidbody or no spline return
 
         Vector3 closestPoint = spline.GetPositionOnSpline(spline.GetClosestPointParam(rigidbody.position, iterations, 0, 1, 0.01f)); // get closest point from rigidbody position
