@@ -5,9 +5,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
-	public JobTests()
+	public ScriptTests()
 	{
 		Application.LoadLevel(0);
 		Player.Frame("");
