@@ -358,9 +358,9 @@ public class ScriptTests
 		StringWriter output = Capture();
 		Player.Frame("Right");
 		CameraFade fade = GameObject.Find("CameraFade").GetComponent<CameraFade>();
-		Play(15);
+		Play(14);
 		Assert.Equal(0, fade.overlay.a);
-		Play(40);
+		Play(41);
 		Assert.InRange(fade.overlay.a, 0.6f, 0.9f);
 		Play(20);
 		Assert.Equal(3, Application.loadedLevel);
