@@ -29,16 +29,16 @@ public class Spline : MonoBehaviour
 	// Samples every step from start to end, then refines around the best, halving the step each time.
 	public float GetClosestPointParam(Vector3 point, int iterations, float start, float end, float step)
 	{
-		float best = start;
+		float best = start, bestDistance = Vector3.Distance(point, GetPositionOnSpline(start));
 		int count = (int)((end - start) / step + 0.5f);
 		for (int i = 0; i <= count; i++)
-			best = Closer(point, best, Mathf.Clamp(start + i * step, start, end));
+			Closer(point, ref best, ref bestDistance, Mathf.Clamp(start + i * step, start, end));
 		for (int i = 0; i < iterations; i++)
 		{
 			step *= 0.5f;
 			float around = best;
-			best = Closer(point, best, Mathf.Clamp(around - step, start, end));
-			best = Closer(point, best, Mathf.Clamp(around + step, start, end));
+			Closer(point, ref best, ref bestDistance, Mathf.Clamp(around - step, start, end));
+			Closer(point, ref best, ref bestDistance, Mathf.Clamp(around + step, start, end));
 		}
 		return best;
 	}
@@ -52,9 +52,15 @@ public class Spline : MonoBehaviour
 		return added;
 	}
 
-	float Closer(Vector3 point, float a, float b)
+	// Keeps param as best if it lies nearer point.
+	void Closer(Vector3 point, ref float best, ref float bestDistance, float param)
 	{
-		return Vector3.Distance(point, GetPositionOnSpline(b)) < Vector3.Distance(point, GetPositionOnSpline(a)) ? b : a;
+		float distance = Vector3.Distance(point, GetPositionOnSpline(param));
+		if (distance < bestDistance)
+		{
+			best = param;
+			bestDistance = distance;
+		}
 	}
 
 	// The segment that param falls in; param becomes the place within it, 0 to 1.
